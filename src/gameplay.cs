@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class gameplay : MonoBehaviour {
+	// the bike chosen in the main menu
+	public static int count;
+}

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using MadLevelManager;
+using UnityEngine;
+using Xunit;
+
+// The game's jobs through GameManager in the example's scene; one class, so they run one after another.
+public class GameTests
+{
+	readonly StringWriter output = new StringWriter();
+	GameManager GM => Host.GM;
+
+	public GameTests()
+	{
+		Console.SetOut(output);
+		Host.Start();
+	}
+
+	void Play(params string[] commands)
+	{
+		foreach (string command in commands) Host.Run(command);
+	}
+
+	[Fact]
+	public void StartingALevelPlaysTheIntroThenWaitsForStartok()
+	{
+		Play("bike 1", "L1");
+		GameObject cutscene = GM.Cut_Scene_Cam.GetComponent<CutsceneManager>().cutscenes[0];
+		Assert.True(cutscene.activeSelf);
+		Assert.True(GM.Bikes_Dummy[1].activeSelf);
+		Play("wait 3");
+		Assert.False(cutscene.activeSelf);
+		Play("wait 6");
+		Assert.False(GM.Bikes_Dummy[1].activeSelf);
+		Assert.True(GM.PlayerBikes[1].activeSelf && GM.BikeCams[1].activeSelf && GM.Dino[0].activeSelf);
+		Assert.Equal(GM.BikePositions[0].transform.position, GM.PlayerBikes[1].transform.position);
+		Assert.True(GM.start.activeSelf);
+		float time = GM.time;
+		Play("wait 2");
+		Assert.Equal(time, GM.time);
+		Play("startok", "wait 1");
+		Assert.False(GM.start.activeSelf);
+		Assert.True(GM.time < time);
+	}
+
+	[Fact]
+	public void RunningOutOfTimeFails()
+	{
+		Play("L1", "wait 9", "startok", "wait 1");
+		float bar = GM.timebar.fillAmount;
+		Play("wait 1");
+		Assert.True(GM.timebar.fillAmount < bar);
+		Play("wait 95");
+		Assert.True(GM.fail.activeSelf);
+		Assert.False(GM.rate.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Contains("sound: Failsouind", output.ToString());
+	}
+
+
+	[Fact]
+	public void PauseStopsTheClockAndResumeGoesOn()
+	{
+		Play("L1", "wait 9", "startok", "Pause");
+		Assert.True(GM.pause.activeSelf);
+		float time = GM.time;
+		Play("wait 2");
+		Assert.Equal(time, GM.time);
+		Play("Resume");
+		Assert.False(GM.pause.activeSelf);
+		Assert.True(GM.time < time);
+	}
+
+	[Fact]
+	public void RestartPlaysTheSameLevelAgain()
+	{
+		Play("L4", "wait 9", "startok");
+		GameManager played = GM;
+		Play("Restart");
+		Assert.NotSame(played, GM);
+		Assert.Equal(3, GM.count);
+		Assert.True(GM.Cut_Scene_Cam.GetComponent<CutsceneManager>().cutscenes[3].activeSelf);
+	}
+
+	[Fact]
+	public void MainMenuNextAndExitLoadTheirScenes()
+	{
+		foreach ((string button, string scene) in new[] { ("MainMenu", "MainMenu"), ("Next", "Madlevel"), ("Exit", "Madlevel") })
+		{
+			Play("L1", button);
+			Assert.Equal(scene, PlayerLoop.scenes[Application.loadedLevel]);
+		}
+	}
+
+	[Fact]
+	public void TheRatePanelOnL3OpensTheStoreOrCloses()
+	{
+		Play("L3", "wait 9", "startok", "wait 5");
+		Assert.True(GM.rate.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Play("Rateus");
+		Assert.Contains("open: market://details?id=" + Adpack.PACKAGE_NAME, output.ToString());
+		Assert.False(GM.rate.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Play("Restart", "wait 9", "startok", "wait 5", "norate");
+		Assert.False(GM.rate.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void AdsShowThroughTheSdks()
+	{
+		Play("L1", "wait 9", "startok", "Pause", "Resume", "Pause", "Resume", "Restart");
+		string[] ads = output.ToString().Split(Environment.NewLine).Where(line => line.StartsWith("ad: ")).ToArray();
+		Assert.Equal(new[] { "ad: AdManager banner", "ad: Chartboost interstitial HomeScreen", "ad: Heyzap interstitial",
+			"ad: AdManager interstitial", "ad: AppLovin interstitial", "ad: AdManager banner" }, ads);
+	}
+
+}
