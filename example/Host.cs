@@ -49,6 +49,12 @@ public static class Host
 			Frames((int)Math.Round(seconds * 30));
 			return Screen();
 		}
+		else if (GM != null && command == "checkpoint")
+			PlayerLoop.Touch(GM.PlayerBikes[gameplay.count], GM.check_points[GM.count]);
+		else if (GM != null && command == "dino")
+			PlayerLoop.Touch(GM.PlayerBikes[gameplay.count], GM.Dino[GM.count]);
+		else if (GM != null && command == "dino2")
+			PlayerLoop.Touch(GM.PlayerBikes[gameplay.count], Array.Find(GM.Extra_dino, dino => dino.activeSelf));
 		else if (GM != null && Buttons.Contains(command))
 			typeof(GameManager).GetMethod(command).Invoke(GM, null);
 		else

@@ -204,6 +204,15 @@ namespace UnityEngine
 			return true;
 		}
 
+		// The physics reports body touching other's collider, as it does for two active objects while the game runs.
+		public static void Touch(GameObject body, GameObject other)
+		{
+			Collider collider = other?.GetComponent<Collider>();
+			if (collider == null || !body.activeSelf || !other.activeSelf || Time.timeScale == 0) return;
+			foreach (Component part in body.components.ToArray())
+				if (part is MonoBehaviour script) Call(script, "OnTriggerEnter", collider);
+		}
+
 		// Runs the coroutine to its next yield, and keeps it until its wait is over.
 		internal static void Run(IEnumerator routine)
 		{

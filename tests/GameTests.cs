@@ -58,6 +58,42 @@ public class GameTests
 		Assert.Contains("sound: Failsouind", output.ToString());
 	}
 
+	[Fact]
+	public void ReachingTheCheckpointScoresAndCompletesTheLevel()
+	{
+		Play("L2", "wait 9", "startok");
+		int score = PlayerPrefs.GetInt("TotalScore") + 500;
+		Play("checkpoint", "wait 3");
+		Assert.False(GM.success.activeSelf);
+		Play("wait 1");
+		Assert.True(GM.success.activeSelf);
+		Assert.Equal(score.ToString(), GM.ScoreText.text);
+		Assert.Equal(score, PlayerPrefs.GetInt("TotalScore"));
+		Assert.True(MadLevelProfile.IsCompleted("Level 2"));
+		Assert.Contains("sound: Successound", output.ToString());
+		Play("Next", "L3");
+		Assert.Equal(score.ToString(), GM.ScoreText.text);
+	}
+
+	[Theory]
+	[InlineData("L1", "dino")]
+	[InlineData("L5", "dino2")]
+	public void BeingCaughtByADinoTurnsTheCameraRoundTheDummyThenFails(string level, string dino)
+	{
+		Play(level, "wait 9", "startok", dino);
+		GameObject caught = dino == "dino" ? GM.dummy[GM.count] : GM.Extra_dummy[0];
+		Transform orbit = caught.transform.FindChild("Camera");
+		Assert.True(caught.activeSelf && orbit.gameObject.activeSelf);
+		Assert.False(GM.BikeCams[gameplay.count].activeSelf);
+		Vector3 position = orbit.position;
+		Play("wait 1");
+		Assert.NotEqual(position, orbit.position);
+		Assert.Contains("sound: OhNo", output.ToString());
+		Assert.False(GM.fail.activeSelf);
+		Play("wait 4");
+		Assert.True(GM.fail.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+	}
 
 	[Fact]
 	public void PauseStopsTheClockAndResumeGoesOn()
@@ -111,10 +147,9 @@ public class GameTests
 	[Fact]
 	public void AdsShowThroughTheSdks()
 	{
-		Play("L1", "wait 9", "startok", "Pause", "Resume", "Pause", "Resume", "Restart");
+		Play("L1", "wait 9", "startok", "Pause", "Resume", "Pause", "Resume", "checkpoint", "wait 2", "Restart");
 		string[] ads = output.ToString().Split(Environment.NewLine).Where(line => line.StartsWith("ad: ")).ToArray();
 		Assert.Equal(new[] { "ad: AdManager banner", "ad: Chartboost interstitial HomeScreen", "ad: Heyzap interstitial",
-			"ad: AdManager interstitial", "ad: AppLovin interstitial", "ad: AdManager banner" }, ads);
+			"ad: AdManager interstitial", "ad: UnityAds video", "ad: AppLovin interstitial", "ad: AdManager banner" }, ads);
 	}
-
 }
