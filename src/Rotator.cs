@@ -9,7 +9,6 @@ public class Rotator : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Turns 5 degrees each frame regardless of Time.timeScale, so pauses never stop it.
-		transform.Rotate(new Vector3(0, 1, 0) * 5);
+		transform.Rotate(new Vector3(0, 1, 0) * 5 * Time.timeScale);
 	}
 }

@@ -152,4 +152,18 @@ public class GameTests
 		Assert.Equal(new[] { "ad: AdManager banner", "ad: Chartboost interstitial HomeScreen", "ad: Heyzap interstitial",
 			"ad: AdManager interstitial", "ad: UnityAds video", "ad: AppLovin interstitial", "ad: AdManager banner" }, ads);
 	}
+
+	[Fact]
+	public void TheMarkerTurnsWhilePlayingAndStandsWhilePaused()
+	{
+		Play("L1", "wait 9", "startok");
+		Transform marker = GM.check_points[0].transform;
+		float angle = marker.eulerAngles.y;
+		Play("wait 1");
+		Assert.Equal(angle + 150, marker.eulerAngles.y);
+		Play("Pause");
+		angle = marker.eulerAngles.y;
+		Play("wait 2");
+		Assert.Equal(angle, marker.eulerAngles.y);
+	}
 }
