@@ -1,7 +1,6 @@
 // The host: Unity's part for the game's scripts. It builds the scenes as the scene files would, runs the
 // frames (30 a second), and hands on the clicks and the bike's touches read one a line from standard input.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using MadLevelManager;
@@ -12,7 +11,6 @@ public static class Host
 {
 	static readonly string[] Buttons = { "startok", "Pause", "Resume", "Restart", "MainMenu", "Next", "Exit", "Rateus", "norate" };
 	static readonly string[] BikeArrays = { "PlayerBikes", "Dummy_Player", "BikeCams", "Bikes_Dummy", "bike_inner_cam", "BikeCanvas" };
-	static readonly List<GameObject> orbitCameras = new List<GameObject>();
 	public static GameManager GM;
 
 	public static void Main()
@@ -87,13 +85,11 @@ public static class Host
 		camera.SetActive(false);
 		camera.transform.parent = dummy.transform;
 		camera.transform.position = new Vector3(0, 5, -10);
-		orbitCameras.Add(camera);
 	}
 
 	static void Build(string scene)
 	{
 		GM = null;
-		orbitCameras.Clear();
 		if (scene != "Game") return;
 		GameObject manager = new GameObject("GameManager");
 		manager.AddComponent<AudioSource>();
@@ -141,7 +137,7 @@ public static class Host
 		if (GM == null)
 			return scene + " | completed: " + string.Join(", ", Enumerable.Range(1, 10).Select(i => "Level " + i).Where(MadLevelProfile.IsCompleted));
 		GameObject cutscene = Array.Find(GM.Cut_Scene_Cam.GetComponent<CutsceneManager>().cutscenes, shown => shown.activeSelf);
-		string camera = cutscene != null ? cutscene.name : orbitCameras.Exists(orbit => orbit.activeSelf) ? "orbit" : GM.BikeCams[gameplay.count].activeSelf ? "bike" : "scene";
+		string camera = cutscene != null ? cutscene.name : GM.dummy.Concat(GM.Extra_dummy).Any(dummy => dummy.transform.FindChild("Camera").gameObject.activeSelf) ? "orbit" : GM.BikeCams[gameplay.count].activeSelf ? "bike" : "scene";
 		GameObject[] shown = { GM.level[GM.count], GM.Bikes_Dummy[gameplay.count], GM.Dino_Dummy[GM.count], GM.PlayerBikes[gameplay.count], GM.Dino[GM.count] };
 		return string.Join(" | ", scene + " " + MadLevel.arguments, "time " + GM.time.ToString("0.0"), "bar " + GM.timebar.fillAmount.ToString("0.00"),
 			"score " + GM.ScoreText.text, "panels: " + string.Join(",", new[] { GM.start, GM.pause, GM.rate, GM.success, GM.fail }.Where(panel => panel.activeSelf).Select(panel => panel.name)),
