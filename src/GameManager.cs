@@ -406,7 +406,7 @@ public class GameManager : MonoBehaviour {
 			time -= Time.deltaTime;
 			timebar.fillAmount -= (active_time / max_time);
 		}
-		if(time <= 0)
+		if(time <= 0 && !fail.activeSelf)
 		{
 			fail.SetActive(true);
 			levelfail = true;

@@ -55,7 +55,8 @@ public class GameTests
 		Assert.True(GM.fail.activeSelf);
 		Assert.False(GM.rate.activeSelf);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Contains("sound: Failsouind", output.ToString());
+		Play("wait 2");
+		Assert.Single(output.ToString().Split(Environment.NewLine), line => line == "sound: Failsouind");
 	}
 
 	[Fact]
