@@ -421,7 +421,8 @@ public class GameManager : MonoBehaviour {
 		
 		if(dinotag)
 		{
-			DinoFunction(gameObject);
+			DinoFunction(DS.gameObject);
+			dinotag = false;
 		}
 
 		if(MadLevel.arguments == "L1")

@@ -79,10 +79,13 @@ public class GameTests
 	[Theory]
 	[InlineData("L1", "dino")]
 	[InlineData("L5", "dino2")]
+	[InlineData("L2", "dinotag")]
 	public void BeingCaughtByADinoTurnsTheCameraRoundTheDummyThenFails(string level, string dino)
 	{
-		Play(level, "wait 9", "startok", dino);
-		GameObject caught = dino == "dino" ? GM.dummy[GM.count] : GM.Extra_dummy[0];
+		Play(level, "wait 9", "startok");
+		GM.dinotag = dino == "dinotag";
+		Play(GM.dinotag ? "wait 0.07" : dino);
+		GameObject caught = dino == "dino2" ? GM.Extra_dummy[0] : GM.dummy[GM.count];
 		Transform orbit = caught.transform.FindChild("Camera");
 		Assert.True(caught.activeSelf && orbit.gameObject.activeSelf);
 		Assert.False(GM.BikeCams[gameplay.count].activeSelf);
