@@ -545,7 +545,7 @@ public class GameManager : MonoBehaviour {
 	IEnumerator Controls()
 	{
 		yield return new WaitForSeconds(8);
-		StartCoroutine(strtr());
+		StartCoroutine(StartWindow());
 		Dino_Dummy[count].SetActive (false);
 		Bikes_Dummy[gameplay.count].SetActive (false);
 		BikeOn();
@@ -649,7 +649,7 @@ public class GameManager : MonoBehaviour {
 		rate.SetActive(true);
 		Time.timeScale=0;
 	}
-	IEnumerator strtr()
+	IEnumerator StartWindow()
 	{
 		yield return new WaitForSeconds (0.5f);
 		start.SetActive(true);
