@@ -5,7 +5,7 @@ using MadLevelManager;
 using UnityEngine;
 using Xunit;
 
-// The game's jobs through GameManager in the example's scene; one class, so they run one after another.
+// What the game does, through GameManager in the example's scene; one class, so they run one after another.
 public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
